@@ -38,7 +38,7 @@ namespace TestEngineAPI
             readLength = 0;
             string chip;
             if (!openChips.TryGetValue(handle, out chip)) return 0;
-            List<string> lines = File.ReadAllLines(chip).ToList();
+            string[] lines = File.ReadAllLines(chip);
             int at = KeyLine(lines, psKey);
             if (at < 0) return 0;
             string[] words = Words(lines[at]);
@@ -86,7 +86,7 @@ namespace TestEngineAPI
         }
 
         // The index of the key's line, or -1; line 0 is the chip's name.
-        static int KeyLine(List<string> lines, ushort psKey)
+        static int KeyLine(IList<string> lines, ushort psKey)
         {
             for (int i = 1; i < lines.Count; i++)
             {
