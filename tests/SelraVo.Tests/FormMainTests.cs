@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using TestEngineAPI;
 using Xunit;
 
 namespace SelraVo.Tests
@@ -32,15 +33,14 @@ namespace SelraVo.Tests
 
         static string Chip(string port)
         {
-            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "devices", port);
+            return Path.Combine(Devices.Folder, port);
         }
 
         // Each argument is a port name, "=", then the chip file's lines separated by "|".
         static void Attach(params string[] chips)
         {
-            string folder = Path.GetDirectoryName(Chip("x"));
-            if (Directory.Exists(folder)) Directory.Delete(folder, true);
-            Directory.CreateDirectory(folder);
+            if (Directory.Exists(Devices.Folder)) Directory.Delete(Devices.Folder, true);
+            Directory.CreateDirectory(Devices.Folder);
             foreach (string chip in chips)
             {
                 string[] parts = chip.Split('=');
