@@ -10,13 +10,14 @@ using TestEngineAPI;
 namespace SelraVo
 {
     public partial class Form_Main : Form {
+        private Mutex mut;
         public Form_Main()
         {
             InitializeComponent();
             bool result;
             // Holding this named mutex marks one running instance; a second launch sees it already
-            // owned and exits.
-            Mutex mut = new Mutex(true,"SelraVo_mutex",out result);
+            // owned and exits. It is kept in a field so that it lives as long as the window.
+            mut = new Mutex(true,"SelraVo_mutex",out result);
             if (!result)
             {
                 MessageBox.Show("This tool is running", "WARN", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -134,9 +135,9 @@ namespace SelraVo
                 }
             }
 
-            if (textBoxName.Text != "")
+            Byte[] TextBoxVal = StringToBytes(textBoxName.Text);
+            if (TextBoxVal != null)
             {
-                Byte[] TextBoxVal = StringToBytes(textBoxName.Text);
                 // An odd byte count rounds up; 5 bytes give 3 words.
                 UInt16[] pskeyVal = new UInt16[TextBoxVal.Length /2 +(TextBoxVal.Length %2)];
                 pskeyLen = (UInt16)pskeyVal.Length;
@@ -285,7 +286,8 @@ namespace SelraVo
 
         /// <summary>
         /// Runs nvscmd identifychip on the given port and returns the text between "Name:" and
-        /// "Success", or null when the output has no success marker.
+        /// either casing of "Success", or null when the output has no success marker or no name
+        /// before it.
         /// </summary>
         private string chip_check(string chip_port)
         {
@@ -305,8 +307,8 @@ namespace SelraVo
             int index = str.IndexOf("Success");
             int index1 = str.IndexOf("success");
             int index2 = str.IndexOf("Name:");
-            int index3 = str.IndexOf("Success");
-            if (index >= 0 || index1 >= 0)
+            int index3 = index >= 0 ? index : index1;
+            if ((index >= 0 || index1 >= 0) && index2 >= 0 && index3 >= index2 + 7)
             {
                 // Skips the 6 characters of "Name: " and drops one more before "Success", which
                 // assumes the name sits on the line just before that word.
@@ -365,8 +367,15 @@ namespace SelraVo
                 for (int i = 0; i < countNew; i++)
                 {
                     string s1 = strArray[j].Substring(tmp, 2);
-                    // A non-hex pair throws FormatException, which is not caught here.
-                    bytes[i] = Convert.ToByte(s1, 16);
+                    try
+                    {
+                        bytes[i] = Convert.ToByte(s1, 16);
+                    }
+                    catch
+                    {
+                        // A pair that is not hex, such as "ZZ" or "-1", leaves no data to set.
+                        return null;
+                    }
                     tmp = tmp + 2;
                 }
 

@@ -104,7 +104,7 @@ namespace SelraVo.Tests
         }
 
         [Fact]
-        public void ReadOfAMissingKey_AndSetOfNoData_Fail()
+        public void ReadOfAMissingKey_AndSetOfNoOrNonHexData_Fail()
         {
             Attach("USBDBG(100)=CHIP-A|1234 0001");
             Click("buttonConnect");
@@ -112,6 +112,10 @@ namespace SelraVo.Tests
             Assert.Equal("Read Fail", Field("textBoxmain"));
 
             OnForm(() => form.Controls["textBoxName"].Text = "");
+            Click("buttonWRAll");
+            Assert.Equal("No Data", Field("textBoxmain"));
+
+            OnForm(() => form.Controls["textBoxName"].Text = "ZZ");
             Click("buttonWRAll");
             Assert.Equal("No Data", Field("textBoxmain"));
         }
