@@ -308,7 +308,7 @@ namespace SelraVo
             int index1 = str.IndexOf("success");
             int index2 = str.IndexOf("Name:");
             int index3 = index >= 0 ? index : index1;
-            if ((index >= 0 || index1 >= 0) && index2 >= 0 && index3 >= index2 + 7)
+            if (index2 >= 0 && index3 >= index2 + 7)
             {
                 // Skips the 6 characters of "Name: " and drops one more before "Success", which
                 // assumes the name sits on the line just before that word.
