@@ -30,8 +30,8 @@ namespace SelraVo {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form_Main));
             this.comboBox_Port = new System.Windows.Forms.ComboBox();
             this.labelchip = new System.Windows.Forms.Label();
-            this.labelbtname = new System.Windows.Forms.Label();
-            this.textBoxName = new System.Windows.Forms.TextBox();
+            this.labelData = new System.Windows.Forms.Label();
+            this.textBoxData = new System.Windows.Forms.TextBox();
             this.buttonRdALL = new System.Windows.Forms.Button();
             this.buttonWRAll = new System.Windows.Forms.Button();
             this.labelport = new System.Windows.Forms.Label();
@@ -58,21 +58,21 @@ namespace SelraVo {
             this.labelchip.TabIndex = 4;
             this.labelchip.Text = "Chip:";
             // 
-            // labelbtname
+            // labelData
             // 
-            this.labelbtname.AutoSize = true;
-            this.labelbtname.Location = new System.Drawing.Point(33, 91);
-            this.labelbtname.Name = "labelbtname";
-            this.labelbtname.Size = new System.Drawing.Size(53, 12);
-            this.labelbtname.TabIndex = 4;
-            this.labelbtname.Text = "Data:";
+            this.labelData.AutoSize = true;
+            this.labelData.Location = new System.Drawing.Point(33, 91);
+            this.labelData.Name = "labelData";
+            this.labelData.Size = new System.Drawing.Size(53, 12);
+            this.labelData.TabIndex = 4;
+            this.labelData.Text = "Data:";
             // 
-            // textBoxName
+            // textBoxData
             // 
-            this.textBoxName.Location = new System.Drawing.Point(115, 87);
-            this.textBoxName.Name = "textBoxName";
-            this.textBoxName.Size = new System.Drawing.Size(303, 21);
-            this.textBoxName.TabIndex = 5;
+            this.textBoxData.Location = new System.Drawing.Point(115, 87);
+            this.textBoxData.Name = "textBoxData";
+            this.textBoxData.Size = new System.Drawing.Size(303, 21);
+            this.textBoxData.TabIndex = 5;
             // 
             // buttonRdALL
             // 
@@ -148,8 +148,8 @@ namespace SelraVo {
             this.Controls.Add(this.textBoxmain);
             this.Controls.Add(this.buttonWRAll);
             this.Controls.Add(this.buttonRdALL);
-            this.Controls.Add(this.textBoxName);
-            this.Controls.Add(this.labelbtname);
+            this.Controls.Add(this.textBoxData);
+            this.Controls.Add(this.labelData);
             this.Controls.Add(this.labelchip);
             this.Controls.Add(this.comboBox_Port);
             this.Controls.Add(this.labelport);
@@ -168,8 +168,8 @@ namespace SelraVo {
         #endregion
         private System.Windows.Forms.ComboBox comboBox_Port;
         private System.Windows.Forms.Label labelchip;
-        private System.Windows.Forms.Label labelbtname;
-        private System.Windows.Forms.TextBox textBoxName;
+        private System.Windows.Forms.Label labelData;
+        private System.Windows.Forms.TextBox textBoxData;
         private System.Windows.Forms.Button buttonRdALL;
         private System.Windows.Forms.Button buttonWRAll;
         private System.Windows.Forms.Label labelport;

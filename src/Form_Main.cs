@@ -34,7 +34,7 @@ namespace SelraVo
         {
             textBoxmain.BackColor = Color.LightSkyBlue;
             textBoxmain.Text = "Data Reading...";
-            textBoxName.Clear();
+            textBoxData.Clear();
             Delay(10);
 
             int readPsVal=-1;  
@@ -83,8 +83,8 @@ namespace SelraVo
             {
                 // Every byte but the last gets a trailing space, so the text round-trips through
                 // StringToBytes.
-                if (q < (pskeyLenNew * 2 - 1)) textBoxName.Text += Convert.ToString(backVal[q], 16).ToUpper().PadLeft(2,'0') + " ";
-                else textBoxName.Text += Convert.ToString(backVal[q], 16).ToUpper().PadLeft(2, '0');
+                if (q < (pskeyLenNew * 2 - 1)) textBoxData.Text += Convert.ToString(backVal[q], 16).ToUpper().PadLeft(2,'0') + " ";
+                else textBoxData.Text += Convert.ToString(backVal[q], 16).ToUpper().PadLeft(2, '0');
             }
             // The handle is closed before the result is checked, so it is released on both success
             // and failure.
@@ -135,7 +135,7 @@ namespace SelraVo
                 }
             }
 
-            Byte[] TextBoxVal = StringToBytes(textBoxName.Text);
+            Byte[] TextBoxVal = StringToBytes(textBoxData.Text);
             if (TextBoxVal != null)
             {
                 // An odd byte count rounds up; 5 bytes give 3 words.
@@ -166,7 +166,7 @@ namespace SelraVo
                 {
                     // Redisplaying from the packed words shows the padded form actually sent
                     // rather than the raw text typed.
-                    textBoxName.Clear();
+                    textBoxData.Clear();
                     Byte[] backVal = new byte[pskeyVal.Length*2];
                     for (uint i= 0; i < pskeyVal.Length; i++)
                     {
@@ -176,8 +176,8 @@ namespace SelraVo
 
                     for (uint q = 0; q < pskeyVal.Length*2; q++)
                     {
-                        if (q < (pskeyVal.Length * 2 - 1)) textBoxName.Text += Convert.ToString(backVal[q], 16).ToUpper().PadLeft(2, '0') + " ";
-                        else textBoxName.Text +=  Convert.ToString(backVal[q], 16).ToUpper().PadLeft(2, '0');
+                        if (q < (pskeyVal.Length * 2 - 1)) textBoxData.Text += Convert.ToString(backVal[q], 16).ToUpper().PadLeft(2, '0') + " ";
+                        else textBoxData.Text +=  Convert.ToString(backVal[q], 16).ToUpper().PadLeft(2, '0');
                     }
                     textBoxmain.Text = "Set Success";
                     textBoxmain.BackColor = Color.LimeGreen;

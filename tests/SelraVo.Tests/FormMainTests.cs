@@ -91,16 +91,16 @@ namespace SelraVo.Tests
         {
             Attach("USBDBG(100)=CHIP-A|27D0 FFFF FFFF FFFF FFFF");
             Click("buttonConnect");
-            OnForm(() => form.Controls["textBoxName"].Text = "12 34 56");
+            OnForm(() => form.Controls["textBoxData"].Text = "12 34 56");
             Click("buttonWRAll");
             Assert.Equal("Set Success", Field("textBoxmain"));
-            Assert.Equal("12 34 56 00", Field("textBoxName"));
+            Assert.Equal("12 34 56 00", Field("textBoxData"));
             Assert.Equal(new[] { "CHIP-A", "27D0 3412 0056" }, File.ReadAllLines(Chip("USBDBG(100)")));
 
-            OnForm(() => form.Controls["textBoxName"].Text = "");
+            OnForm(() => form.Controls["textBoxData"].Text = "");
             Click("buttonRdALL");
             Assert.Equal("Read Success", Field("textBoxmain"));
-            Assert.Equal("12 34 56 00", Field("textBoxName"));
+            Assert.Equal("12 34 56 00", Field("textBoxData"));
         }
 
         [Fact]
@@ -111,11 +111,11 @@ namespace SelraVo.Tests
             Click("buttonRdALL");
             Assert.Equal("Read Fail", Field("textBoxmain"));
 
-            OnForm(() => form.Controls["textBoxName"].Text = "");
+            OnForm(() => form.Controls["textBoxData"].Text = "");
             Click("buttonWRAll");
             Assert.Equal("No Data", Field("textBoxmain"));
 
-            OnForm(() => form.Controls["textBoxName"].Text = "ZZ");
+            OnForm(() => form.Controls["textBoxData"].Text = "ZZ");
             Click("buttonWRAll");
             Assert.Equal("No Data", Field("textBoxmain"));
         }
