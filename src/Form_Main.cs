@@ -304,15 +304,15 @@ namespace SelraVo
             // Output is read to the end before WaitForExit so a full stdout pipe cannot stall the
             // child.
             string str = process.StandardOutput.ReadToEnd();
-            int index = str.IndexOf("Success");
-            int index1 = str.IndexOf("success");
-            int index2 = str.IndexOf("Name:");
-            int index3 = index >= 0 ? index : index1;
-            if (index2 >= 0 && index3 >= index2 + 7)
+            int indexSuccess = str.IndexOf("Success");
+            int indexLowerSuccess = str.IndexOf("success");
+            int indexName = str.IndexOf("Name:");
+            int indexMarker = indexSuccess >= 0 ? indexSuccess : indexLowerSuccess;
+            if (indexName >= 0 && indexMarker >= indexName + 7)
             {
                 // Skips the 6 characters of "Name: " and drops one more before "Success", which
                 // assumes the name sits on the line just before that word.
-                read_chip = str.Substring(index2 + 6, index3 - index2 - 7);
+                read_chip = str.Substring(indexName + 6, indexMarker - indexName - 7);
             }
             process.WaitForExit();
             process.Close();
@@ -335,11 +335,11 @@ namespace SelraVo
             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             process.Start();
             string str = process.StandardOutput.ReadToEnd();
-            int index = str.IndexOf("Success");
-            int index1 = str.IndexOf("success");
+            int indexSuccess = str.IndexOf("Success");
+            int indexLowerSuccess = str.IndexOf("success");
             process.WaitForExit();
             process.Close();
-            if (index >= 0 || index1 >= 0)
+            if (indexSuccess >= 0 || indexLowerSuccess >= 0)
             {
                 return true;
             }
