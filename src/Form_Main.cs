@@ -231,10 +231,10 @@ namespace SelraVo
             {
                 // Ports come back comma-separated; the first one is selected and identified right
                 // away.
-                string[] tmpArray = (pszPorts == null ? "" : pszPorts.ToString()).Split(new Char[] { ',' });
-                string[] tmpArray1 = (pszDescription == null ? "" : pszDescription.ToString()).Split(new Char[] { ',' });
-                comboBox_Port.Items.AddRange(tmpArray);
-                comboBox_Port.Text = tmpArray[0];
+                string[] portNames = (pszPorts == null ? "" : pszPorts.ToString()).Split(new Char[] { ',' });
+                string[] portDescriptions = (pszDescription == null ? "" : pszDescription.ToString()).Split(new Char[] { ',' });
+                comboBox_Port.Items.AddRange(portNames);
+                comboBox_Port.Text = portNames[0];
                 string portchip = null;
                 if (comboBox_Port.Text.IndexOf("TRB") > 0)
                 {
