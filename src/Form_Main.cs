@@ -44,7 +44,7 @@ namespace SelraVo
             int typch = 0;
             // Only the digits of the selected port name are kept and passed as the port id, so the
             // name must carry its number as its only digits.
-            string IntPort = Regex.Replace(comboBox_Port.Text, @"[^0-9]+", "");
+            string portNumber = Regex.Replace(comboBox_Port.Text, @"[^0-9]+", "");
             // IndexOf must be above zero, so a tag at the very start of the name is not
             // recognised; with neither tag the transport type stays 0.
             if (comboBox_Port.Text.IndexOf("TRB") > 0)
@@ -66,8 +66,7 @@ namespace SelraVo
                 }
             }
 
-            uint teid = 0;
-            teid = TestEngine.openTestEngine(typch, IntPort, 0, 1000, 1000);
+            uint teid = TestEngine.openTestEngine(typch, portNumber, 0, 1000, 1000);
             readPsVal = TestEngine.tePsRead(teid, 0x27D0, pskeyLen, pskeyVal, out pskeyLenNew);
         
             // Sized from the word count the engine returned, not the 64 requested, so a short read
@@ -116,7 +115,7 @@ namespace SelraVo
             int writePsVal = -1;
             UInt16 pskeyLen = 64;
             int typch = 0;
-            string IntPort = Regex.Replace(comboBox_Port.Text, @"[^0-9]+", "");
+            string portNumber = Regex.Replace(comboBox_Port.Text, @"[^0-9]+", "");
 
             if (comboBox_Port.Text.IndexOf("TRB") > 0)
             {
@@ -158,8 +157,7 @@ namespace SelraVo
                     }
                     t++;
                 }
-                uint teid = 0;
-                teid = TestEngine.openTestEngine(typch, IntPort, 0, 1000, 1000);
+                uint teid = TestEngine.openTestEngine(typch, portNumber, 0, 1000, 1000);
                 writePsVal = TestEngine.tePsWrite(teid, 0x27D0, pskeyLen, pskeyVal);
                  TestEngine.closeTestEngine(teid);
                 if (writePsVal == 1)
